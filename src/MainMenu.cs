@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Soomla.Store;
 using UnityEngine.UI;
-using SimpleJSON;
 
 public class MainMenu : MonoBehaviour {
 
