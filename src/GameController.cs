@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour
     }
     void Start()
     {
- 
+        StartCoroutine(SetCam());
     }
     private bool rotateCam;
 
@@ -116,6 +116,7 @@ public class GameController : MonoBehaviour
     }
     void TimerSound()
     {
+        GameObject.Find("TimerSfx").GetComponent<AudioSource>().Play();
     }
     public void BtnPause()
     {

@@ -3,6 +3,7 @@ using UnityEngine;
 public class SharingManager : MonoBehaviour
 {
     public GameObject sharingDia;
+    string storeLink = "https://play.google.com/store/apps/details?id=com.belmelix.monster.desert.parking";
 
     public void btnShare()
     {
@@ -22,11 +23,13 @@ public class SharingManager : MonoBehaviour
     public void btnFb()
     {
         Click();
+        Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=" + WWW.EscapeURL(storeLink));
     }
 
     public void btnTwitter()
     {
         Click();
+        Application.OpenURL("https://twitter.com/intent/tweet?url=" + WWW.EscapeURL(storeLink));
     }
 
     void Click()
