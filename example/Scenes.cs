@@ -58,7 +58,6 @@ public static class Scenes
         menu.HelpScreen = Make("Help", menuObject, false);
         menu.LockImg = Make("LockImg", menuObject);
         menu.trasparentBtn = Color.clear;
-        menu.normalColor = Color.white;
         menu.selectionColor = new Color(0, 1, 0, 1);
         menuObject.AddComponent<ShowRateUs>().RateUsDia = menu.RateUsDialouge;
         menuObject.AddComponent<SharingManager>().sharingDia = Make("Share", menuObject, false);
