@@ -18,10 +18,11 @@ public class RParkingBlinker : MonoBehaviour
 	{
 		if (other.tag == "Car") {
 			// blinkerStarted prevents a second coroutine while the car stays inside. Exit clears
-			// it, so the loop ends.
+			// it, so the loop ends; a quick re-entry stops the earlier loop before a new one starts.
 			if (!blinkerStarted) {
 				reverseDialogue.SetActive (true);
 				blinkerStarted = true;
+				StopAllCoroutines ();
 				StartCoroutine (Blinker ());
 			}
 		}

@@ -126,6 +126,11 @@ namespace UnityEngine
             Engine.Start(this, routine, null);
         }
 
+        public void StopAllCoroutines()
+        {
+            Engine.routines.RemoveAll(r => r.owner == this && r.invoke == null);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.Start(this, Repeat(methodName, time, repeatRate), methodName);
