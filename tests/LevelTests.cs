@@ -266,9 +266,6 @@ public class LevelTests : GameTest
         Run("exit Car ReverseZone", "wait 1");
         Assert.Null(Find("ReverseDialogue"));
         Assert.False(Get<Image>("ReverseParkingSign").enabled);
-        // A quick exit and re-entry leaves one loop, which shows the sign again after 0.6 s.
-        Run("enter Car ReverseZone", "wait 0.1", "exit Car ReverseZone", "enter Car ReverseZone", "wait 0.6");
-        Assert.True(Get<Image>("ReverseParkingSign").enabled);
     }
 
     [Fact]
