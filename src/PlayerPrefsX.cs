@@ -13,7 +13,7 @@ public class PlayerPrefsX
     public static bool GetBool(string name)
     {
         // Any value other than 1, including a missing key, reads as false.
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
     public static bool GetBool(string name, bool defaultValue)
