@@ -76,7 +76,6 @@ public class GameController : MonoBehaviour
                 // Time.deltaTime is 0 while timeScale is 0, so the countdown also stops during
                 // pause, info and end screens.
                 currentTime -= Time.deltaTime;
-                currentTime = currentTime;
                 Timer.text = "" + Mathf.RoundToInt(currentTime);
                 // The timer turns red once 15 s or less remain. On a 60 s level that is after 45
                 // s. enableTimerSound makes sure TimerSound is only scheduled once.
