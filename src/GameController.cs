@@ -267,7 +267,7 @@ public class GameController : MonoBehaviour
 
     void Rotate()
     {
-        GameObject.Find("COM").gameObject.transform.Rotate(0, 0.5f, 0);
+        GameObject.Find("COM").transform.Rotate(0, 0.5f, 0);
     }
     IEnumerator Fail()
     {
@@ -275,7 +275,7 @@ public class GameController : MonoBehaviour
         CancelInvoke("TimerSound");
         // The camera is re-parented to COM and its follow script is disabled so that Rotate can
         // spin it around the car until the fail menu appears 5 s later.
-        GameObject.Find("FollowCam").transform.parent = GameObject.Find("COM").gameObject.transform;
+        GameObject.Find("FollowCam").transform.parent = GameObject.Find("COM").transform;
         GameObject.Find("FollowCam").GetComponent<FollowCamera>().enabled = false;
         rotateCam = true;
         yield return new WaitForSeconds(5);

@@ -23,8 +23,8 @@ public class MovingCarsCollider : MonoBehaviour
             Debug.Log("Yedssssssss");
             // Runs every physics step while something stays inside, so the pause and zero speed
             // are reapplied; the parent needs a splineMove.
-            transform.parent.transform.GetComponent<SWS.splineMove>().Pause(1);
-            transform.parent.transform.GetComponent<SWS.splineMove>().ChangeSpeed(0);
+            transform.parent.GetComponent<SWS.splineMove>().Pause(1);
+            transform.parent.GetComponent<SWS.splineMove>().ChangeSpeed(0);
             GetComponent<Animator>().enabled = false;
 
         }
@@ -37,8 +37,8 @@ public class MovingCarsCollider : MonoBehaviour
         if (other.tag == "Car" || other.tag == "Human")
         {
             // Always resumes at speed 2, whatever the speed before the stop.
-            transform.parent.transform.GetComponent<SWS.splineMove>().Resume();
-            transform.parent.transform.GetComponent<SWS.splineMove>().ChangeSpeed(2);
+            transform.parent.GetComponent<SWS.splineMove>().Resume();
+            transform.parent.GetComponent<SWS.splineMove>().ChangeSpeed(2);
             GetComponent<Animator>().enabled = true;
 
         }

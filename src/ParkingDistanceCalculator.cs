@@ -12,7 +12,7 @@ public class ParkingDistanceCalculator : MonoBehaviour {
 	void Start () {
 		// Find only sees active objects, so ParkingIndication must be active at Start or Update
 		// will fail on null.
-		parkingIndication = GameObject.Find ("ParkingIndication").gameObject;
+		parkingIndication = GameObject.Find ("ParkingIndication");
 	}
 	
 	// Update is called once per frame

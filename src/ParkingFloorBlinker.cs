@@ -18,16 +18,16 @@ public class ParkingFloorBlinker : MonoBehaviour
 		// Only levels 5, 7, 8 and 10 blink a floor icon. Other levels keep objToBlink as assigned
 		// and start no coroutine.
 		if (Game_Manager.Instance.currentLevel == 5) {
-			objToBlink = GameObject.Find ("Basement").gameObject;
+			objToBlink = GameObject.Find ("Basement");
 			StartCoroutine (Blink ());
 		}else if (Game_Manager.Instance.currentLevel == 7) {
-			objToBlink = GameObject.Find ("3rdFloor").gameObject;
+			objToBlink = GameObject.Find ("3rdFloor");
 			StartCoroutine (Blink ());
 		}else if (Game_Manager.Instance.currentLevel == 8) {
-			objToBlink = GameObject.Find ("2ndFloor").gameObject;
+			objToBlink = GameObject.Find ("2ndFloor");
 			StartCoroutine (Blink ());
 		}else if (Game_Manager.Instance.currentLevel == 10) {
-			objToBlink = GameObject.Find ("4thFloor").gameObject;
+			objToBlink = GameObject.Find ("4thFloor");
 			StartCoroutine (Blink ());
 		}
 	}
