@@ -153,9 +153,9 @@ public class GameController : MonoBehaviour
         AudioListener.pause = false;
         Click();
         Time.timeScale = 1;
-        StartCoroutine(Main2());
+        StartCoroutine(Main());
     }
-    IEnumerator Main2()
+    IEnumerator Main()
     {
         yield return new WaitForSeconds(0.15f);
         Application.LoadLevel(1);
