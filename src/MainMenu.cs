@@ -71,10 +71,10 @@ public class MainMenu : MonoBehaviour {
 		if (PlayerPrefsX.GetBool ("GAME_VOLUME")) {
 			PlayerPrefsX.SetBool ("GAME_VOLUME",false);			
 			// A transparent tick means sound is off.
-			tick.GetComponent<Image>().color = trasparentBtn;
+			tick.color = trasparentBtn;
 		} else {
 			PlayerPrefsX.SetBool ("GAME_VOLUME",true);
-			tick.GetComponent<Image>().color = Color.white;						
+			tick.color = Color.white;						
 		}
 		Game_Manager.Instance.volume = PlayerPrefsX.GetBool ("GAME_VOLUME");	
 
@@ -121,9 +121,9 @@ public class MainMenu : MonoBehaviour {
 	public void BtnSettings(){
 		Click();
 		if (PlayerPrefsX.GetBool ("GAME_VOLUME")) {
-			tick.GetComponent<Image>().color = Color.white;			
+			tick.color = Color.white;			
 		} else {
-			tick.GetComponent<Image>().color = trasparentBtn;					
+			tick.color = trasparentBtn;					
 		}
 		settingDialouge.SetActive (true);
 		// Any stored value that is neither BUTTON nor TILT highlights STEER.
