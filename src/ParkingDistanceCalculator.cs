@@ -25,27 +25,27 @@ public class ParkingDistanceCalculator : MonoBehaviour {
 			// Each band is one unit wide, with its upper bound inclusive. For example, dist 9.5
 			// gives 0, 4.2 gives 0.5 and 0.3 gives 0.9. Full scale only comes at distance 0.
 			if(dist >9){
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0, 1);
 			}else if(dist > 8) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.1f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.1f, 1);
 			} else if(dist > 7) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.2f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.2f, 1);
 			} else if(dist > 6) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.3f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.3f, 1);
 			} else if(dist > 5) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.4f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.4f, 1);
 			} else if(dist > 4) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.5f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.5f, 1);
 			} else if(dist > 3) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.6f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.6f, 1);
 			} else if(dist > 2) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.7f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.7f, 1);
 			} else if(dist > 1) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.8f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.8f, 1);
 			} else if(dist > 0) {
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 0.9f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 0.9f, 1);
 			} else if(dist <=0){
-				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 1.0f, 1);
+				GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 1.0f, 1);
 			}
 		}
 		
@@ -57,6 +57,6 @@ public class ParkingDistanceCalculator : MonoBehaviour {
 	public void GameCompleted() {
 		parkingIndication.SetActive (true);
 		gameCompleted = true;		
-		GameObject.Find ("ParkingDistance").transform.FindChild ("Image").transform.localScale = new Vector3 (1, 1, 1);
+		GameObject.Find ("ParkingDistance").transform.FindChild ("Image").localScale = new Vector3 (1, 1, 1);
 	}
 }
